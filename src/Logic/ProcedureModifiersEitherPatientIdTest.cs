@@ -1,0 +1,34 @@
+namespace BraroNex.Logic
+{
+	/// <summary>
+	/// Requires each ProcedureModifiers row to have at least one of Patient_ID or
+	/// Medical_Record_Number.
+	/// </summary>
+	public class ProcedureModifiersEitherPatientIdTest : TestEitherColumn
+	{
+		public override string Name
+		{
+			get { return "Patient ID or MRN must be filled in"; }
+		}
+
+		public override TestCategory Category
+		{
+			get { return TestCategory.ProcedureModifiers; }
+		}
+
+		internal override string ColumnA
+		{
+			get { return "Patient_ID"; }
+		}
+
+		internal override string ColumnB
+		{
+			get { return "Medical_Record_Number"; }
+		}
+
+		public override bool IsApplicable(string filetype)
+		{
+			return filetype == "ProcedureModifiers";
+		}
+	}
+}

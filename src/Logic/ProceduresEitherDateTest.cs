@@ -1,0 +1,33 @@
+namespace BraroNex.Logic
+{
+	/// <summary>
+	/// Requires each Procedures row to have at least one of service start date or admission date.
+	/// </summary>
+	public class ProceduresEitherDateTest : TestEitherColumn
+	{
+		public override string Name
+		{
+			get { return "Service start or admission must be filled in"; }
+		}
+
+		public override TestCategory Category
+		{
+			get { return TestCategory.Procedures; }
+		}
+
+		internal override string ColumnA
+		{
+			get { return "Date_of_Service_Start"; }
+		}
+
+		internal override string ColumnB
+		{
+			get { return "Date_of_Admission"; }
+		}
+
+		public override bool IsApplicable(string filetype)
+		{
+			return filetype == "Procedures";
+		}
+	}
+}
