@@ -184,6 +184,7 @@ namespace BraroNex.Logic
                         "Professional Fee",
                         "Professional_Fee",
                         "Surgery Pro Fee",
+                        "Surgery Pro-Fee Billing",
                         "Surgery Professional Fee",
                         "Unspecified Pro Fee",
                         "Unspecified Professional Fee"
