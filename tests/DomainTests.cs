@@ -37,6 +37,9 @@ namespace BraroNex.Tests
             Assert.EndsWith("(expected to be under 50%)", tests.Get<AdminHasInfusionsTest>().For("(All Files)").Details.Single().Message);
             Assert.Equal(ResultType.Passed, tests.Get<AdminHasValueTest>().Result.Type);
             Assert.Equal(ResultType.Passed, tests.Get<AdminValidInfusionDurationTest>().Result.Type);
+
+            var half = Admin("PeriopAdministrations_V1_SRC_20240307_20240308.csv", "2.5,0,,", "2.5,1,03/07/2024 10:00,03/07/2024 11:00");
+            Assert.Equal(ResultType.Warning, Runner.Run(half).Get<AdminHasBolusesTest>().Result.Type);
         }
 
         [Fact]
