@@ -1,5 +1,6 @@
 using BraroNex.Logic;
 using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -21,6 +22,29 @@ namespace BraroNex.Tests
             Assert.Equal(new[] { "Row 2" }, check.For(single).Details.Select(d => d.Message.Split(':')[0]));
             Assert.Equal(new[] { "Row 2" }, check.For(multi).Details.Select(d => d.Message.Split(':')[0]));
             Assert.Equal(ResultType.Failed, check.Result.Type);
+        }
+
+        [Fact]
+        public void UsDatesReadTheSameOnADayFirstMachine()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.CreateSpecificCulture("en-GB");
+            try
+            {
+                var cases = Runner.Write("Cases_V1_SRC_20240305_20240306.csv", "C1,P1,03/05/2024 14:30,R1,Room 1,RT1,OR,A1,Inpatient,S1,Surgery");
+                var staff = Runner.Write("StaffTracking_V1_SRC_20240312_20240314.csv", "C1,03/12/2024 23:00,03/13/2024 01:00");
+                var admin = Runner.Write("PeriopAdministrations_V1_SRC_20240312_20240314.csv", "A1,C1,PH1,Intraop,RT1,IV,2.5,1,03/12/2024 23:00,03/13/2024 01:00");
+                var tests = Runner.Run(cases, staff, admin);
+
+                Assert.Equal(ResultType.Passed, tests.Get<CasesTargetDateMatch>().Result.Type);
+                Assert.Equal(ResultType.Passed, tests.Get<StaffTrackingMetadataTest>().Result.Type);
+                Assert.Equal(ResultType.Passed, tests.Get<StaffTrackingValidDurationTest>().Result.Type);
+                Assert.Equal(ResultType.Passed, tests.Get<AdminValidInfusionDurationTest>().Result.Type);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

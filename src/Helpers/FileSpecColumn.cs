@@ -29,7 +29,8 @@ namespace BraroNex.Helpers
 
             if (DataType == "datetime")
             {
-                if (!DateTime.TryParse(input, out var d))
+                // Read as US dates, like targetdate below.
+                if (!DateTime.TryParse(input, CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out var d))
                 {
                     return false;
                 }

@@ -61,9 +61,10 @@ namespace BraroNex.Logic
 			{
 				bool result1;
 				DateTime start;
-				result1 = DateTime.TryParse(startTime, out start);
+				var cultureUs = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
+				result1 = DateTime.TryParse(startTime, cultureUs, System.Globalization.DateTimeStyles.None, out start);
 				bool result; DateTime end;
-				result = DateTime.TryParse(endTime, out end);
+				result = DateTime.TryParse(endTime, cultureUs, System.Globalization.DateTimeStyles.None, out end);
 				// Equal times fail too. For example, a start and end of 10:00 give zero duration.
 				if (result1 && result && end <= start)
 				{

@@ -46,9 +46,10 @@ namespace BraroNex.Logic
 			{
 				bool result1;
 				DateTime start;
-				result1 = DateTime.TryParse(startTime, out start);
+				var cultureUs = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
+				result1 = DateTime.TryParse(startTime, cultureUs, System.Globalization.DateTimeStyles.None, out start);
 				bool result; DateTime end;
-				result = DateTime.TryParse(endTime, out end);
+				result = DateTime.TryParse(endTime, cultureUs, System.Globalization.DateTimeStyles.None, out end);
 				if (!result1)
 				{
 					Result.AddResultDetail(filepath, ResultType.Failed,

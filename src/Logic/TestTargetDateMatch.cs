@@ -65,8 +65,9 @@ namespace BraroNex.Logic
                 return;
             var testResult = columns[_matchColumnIndex];
             // An unparseable value leaves dtResult as DateTime.MinValue, so the row is reported as
-            // a mismatch unless the target date also failed to parse.
-            DateTime.TryParse(testResult, out DateTime dtResult);
+            // a mismatch unless the target date also failed to parse. Read as US dates, like the
+            // target date.
+            DateTime.TryParse(testResult, System.Globalization.CultureInfo.CreateSpecificCulture("en-US"), System.Globalization.DateTimeStyles.None, out DateTime dtResult);
 
             //finds the target date string (in mm/dd/yyyy) from the first (target date) column and converts to dt
             DateTime testDate;
