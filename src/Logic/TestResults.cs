@@ -56,9 +56,10 @@ namespace BraroNex.Logic
                 });
             }
 
-            // Keeps at most 10 details per file. Later ones are dropped, including failures, so
-            // per-row tests can't flood the display.
-            if(_fileResultDictionary[filename].Details.Count < 10)
+            // Keeps at most 10 details per file, so per-row tests can't flood the display. A later
+            // one is kept only when no detail of its type is there yet, so it still counts in the
+            // file's result.
+            if(_fileResultDictionary[filename].Details.Count < 10 || !_fileResultDictionary[filename].Details.Any(d => d.Result == type))
             {
                 _fileResultDictionary[filename].Details.Add(new ResultDetail()
                 {
