@@ -28,6 +28,8 @@ namespace BraroNex.Logic
         {
             Details = new List<ResultDetail>();
             _fileResultDictionary = new Dictionary<string, FileResult>();
+            // Empty, not null, so an export before any run lists no details instead of crashing.
+            FileResults = new List<FileResult>();
             // NotRun until StartRunning, so the view can tell an idle result from an empty one.
             Type = ResultType.NotRun;
         }
