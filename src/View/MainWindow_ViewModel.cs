@@ -199,8 +199,8 @@ namespace BraroNex.View
                 }
             }
 
-            //loop through all files
-            foreach (string filePath in FilePaths)
+            //loop through all files, or those of the folder when no file option is checked
+            foreach (string filePath in FilePathChecked ? FilePaths : Directory.GetFiles(FolderPath))
             {
                 //report the file currently being checked
                 (sender as BackgroundWorker).ReportProgress(0, filePath);
@@ -319,6 +319,7 @@ namespace BraroNex.View
             // An exception escaping DoWork arrives here as e.Error, and HaveTestsRun stays false.
             if (e.Error != null)
             {
+                ErrorLogger.LogMessage("Error encountered when running the tests", e.Error);
                 MessageBox.Show("An error was encountered. Please check the log for more details.","Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
             else
