@@ -15,7 +15,7 @@ namespace BraroNex.Logic
             base.CheckFileStart(filepath);
             var fi = new FileInfo(filepath);
             //hard stop for 2 gb+ files as they won't import correctly
-            if(fi.Length > 2147483647L)
+            if(fi.Length > int.MaxValue)
             {
                 Result.AddResultDetail(filepath, ResultType.Failed, $"File is too large");
             }
