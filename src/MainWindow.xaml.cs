@@ -59,17 +59,17 @@ namespace BraroNex
         {
             string _saveLocation = Properties.Settings.Default.saveLocation;
 
-            SaveFileDialog ofd = new SaveFileDialog() { Filter = "Text Files | *.txt", DefaultExt = "txt" };
+            SaveFileDialog sfd = new SaveFileDialog() { Filter = "Text Files | *.txt", DefaultExt = "txt" };
             if (!String.IsNullOrEmpty(_saveLocation))
             {
-                ofd.InitialDirectory = _saveLocation;
+                sfd.InitialDirectory = _saveLocation;
             }
-            if (ofd.ShowDialog() ?? false)
+            if (sfd.ShowDialog() ?? false)
             {
-                FileInfo fi = new FileInfo(ofd.FileName);
+                FileInfo fi = new FileInfo(sfd.FileName);
                 Properties.Settings.Default.saveLocation = fi.Directory.FullName;
                 Properties.Settings.Default.Save();
-                _vm.ExportResults(ofd.FileName);
+                _vm.ExportResults(sfd.FileName);
             }
         }
 

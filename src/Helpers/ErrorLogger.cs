@@ -12,9 +12,9 @@ namespace BraroNex.Helpers
 		public static void LogMessage(string message, Exception ex)
 		{
 			// FileMode.Append creates the file if it does not exist.
-			using (FileStream foS = new FileStream("error.txt", FileMode.Append))
+			using (FileStream fs = new FileStream("error.txt", FileMode.Append))
 			{
-				using (StreamWriter sw = new StreamWriter(foS))
+				using (StreamWriter sw = new StreamWriter(fs))
 				{
 					sw.WriteLine("--------------------------------------------------");
 					sw.WriteLine(DateTime.Now.ToString());

@@ -59,24 +59,24 @@ namespace BraroNex.Logic
 			string isInfusion = columns[_infusionColumnIndex].ToLower();
 			if (isInfusion == "1" || isInfusion == "y" || isInfusion == "true" || isInfusion == "yes")
 			{
-				bool result1;
+				bool startParsed;
 				DateTime start;
 				var cultureUs = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
-				result1 = DateTime.TryParse(startTime, cultureUs, System.Globalization.DateTimeStyles.None, out start);
-				bool result; DateTime end;
-				result = DateTime.TryParse(endTime, cultureUs, System.Globalization.DateTimeStyles.None, out end);
+				startParsed = DateTime.TryParse(startTime, cultureUs, System.Globalization.DateTimeStyles.None, out start);
+				bool endParsed; DateTime end;
+				endParsed = DateTime.TryParse(endTime, cultureUs, System.Globalization.DateTimeStyles.None, out end);
 				// Equal times fail too. For example, a start and end of 10:00 give zero duration.
-				if (result1 && result && end <= start)
+				if (startParsed && endParsed && end <= start)
 				{
 					Result.AddResultDetail(filepath, ResultType.Failed,
 						String.Format("Row {0}: Infusion has an invalid duration ({1} to {2})", rowNumber, start, end));
 				}
-				else if (!result)
+				else if (!endParsed)
 				{
 					Result.AddResultDetail(filepath, ResultType.Failed,
 						String.Format("Row {0}: Infusion did not have a valid end time ({1})", rowNumber, endTime));
 				}
-				else if (!result1)
+				else if (!startParsed)
 				{
 					Result.AddResultDetail(filepath, ResultType.Failed,
 						String.Format("Row {0}: Infusion did not have a valid start time ({1})", rowNumber, startTime));

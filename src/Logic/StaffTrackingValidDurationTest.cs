@@ -44,18 +44,18 @@ namespace BraroNex.Logic
 			// If either time is empty or "null", the row is skipped with no detail added.
 			if (!ColumnValueHelper.IsNull(startTime) && !ColumnValueHelper.IsNull(endTime))
 			{
-				bool result1;
+				bool startParsed;
 				DateTime start;
 				var cultureUs = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
-				result1 = DateTime.TryParse(startTime, cultureUs, System.Globalization.DateTimeStyles.None, out start);
-				bool result; DateTime end;
-				result = DateTime.TryParse(endTime, cultureUs, System.Globalization.DateTimeStyles.None, out end);
-				if (!result1)
+				startParsed = DateTime.TryParse(startTime, cultureUs, System.Globalization.DateTimeStyles.None, out start);
+				bool endParsed; DateTime end;
+				endParsed = DateTime.TryParse(endTime, cultureUs, System.Globalization.DateTimeStyles.None, out end);
+				if (!startParsed)
 				{
 					Result.AddResultDetail(filepath, ResultType.Failed,
 						String.Format("Row {0}: Unable to parse value in Sign_In_Time ({1})", rowNumber, startTime));
 				}
-				else if (!result)
+				else if (!endParsed)
 				{
 					Result.AddResultDetail(filepath, ResultType.Failed,
 						String.Format("Row {0}: Unable to parse value in Sign_Out_Time ({1})", rowNumber, endTime));

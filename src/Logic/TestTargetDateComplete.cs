@@ -34,12 +34,12 @@ namespace BraroNex.Logic
             // checks refers to CountColumns[i].
             _countColumnIndexes = new int[CountColumns.Count];
 
-            var sub = FilenameParser.GetFileType(filepath);
+            var filetype = FilenameParser.GetFileType(filepath);
             for(int i = 0; i < CountColumns.Count; i ++)
             {
                 // Ordinals come from the spec for this file's type, so they are resolved once per
                 // file instead of once per row.
-                _countColumnIndexes[i] = _currentSpecFormat.GetColumnOrdinal(sub, CountColumns[i]);
+                _countColumnIndexes[i] = _currentSpecFormat.GetColumnOrdinal(filetype, CountColumns[i]);
             }
         }
 

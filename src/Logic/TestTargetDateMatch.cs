@@ -36,14 +36,14 @@ namespace BraroNex.Logic
         public override void CheckFileStart(string filepath)
         {
             base.CheckFileStart(filepath);
-            var sub = FilenameParser.GetFileType(filepath);
-            _matchColumnIndex = _currentSpecFormat.GetColumnOrdinal(sub, MatchColumn);
+            var filetype = FilenameParser.GetFileType(filepath);
+            _matchColumnIndex = _currentSpecFormat.GetColumnOrdinal(filetype, MatchColumn);
 
             //will only work if file count is a subset of the whole file
             //this isn't currently very hard enforced but should be true in practice
             _filterColumnIndex = -1;
             if (FilterColumn != null)
-                _filterColumnIndex = _currentSpecFormat.GetColumnOrdinal(sub, FilterColumn);
+                _filterColumnIndex = _currentSpecFormat.GetColumnOrdinal(filetype, FilterColumn);
         }
 
 

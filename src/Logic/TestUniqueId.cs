@@ -32,8 +32,8 @@ namespace BraroNex.Logic
         public override void CheckFileStart(string filepath)
         {
             base.CheckFileStart(filepath);
-            var sub = FilenameParser.GetFileType(filepath);
-            _uniqueColumnIndex = _currentSpecFormat.GetColumnOrdinal(sub, UniqueColumn);
+            var filetype = FilenameParser.GetFileType(filepath);
+            _uniqueColumnIndex = _currentSpecFormat.GetColumnOrdinal(filetype, UniqueColumn);
         }
 
         public override void CheckFileRow(string filepath, int rowNumber, string row, string[] columns)
