@@ -9,7 +9,7 @@ namespace BraroNex.Logic
 	/// </summary>
 	public class AdminHasBolusesTest : Test
 	{
-		private int _bolusColumnIndex;
+		private int _infusionColumnIndex;
 		private int _bolusCount;
 		private int _rowCount;
 
@@ -38,18 +38,18 @@ namespace BraroNex.Logic
 			base.CheckFileStart(filepath);
 
 			var filetype = FilenameParser.GetFileType(filepath);
-			_bolusColumnIndex = _currentSpecFormat.GetColumnOrdinal(filetype, "Was_Infusion");
+			_infusionColumnIndex = _currentSpecFormat.GetColumnOrdinal(filetype, "Was_Infusion");
 		}
 
 		public override void CheckFileRow(string filepath, int rowNumber, string row, string[] columns)
 		{
-			if (IsIndexOutOfRange(columns, _bolusColumnIndex, rowNumber)) return;
+			if (IsIndexOutOfRange(columns, _infusionColumnIndex, rowNumber)) return;
 
-			string isBolus = columns[_bolusColumnIndex];
+			string isInfusion = columns[_infusionColumnIndex];
 			_rowCount++;
 			// Only an explicit false counts. Unrecognised values give null and are neither boluses
 			// nor infusions.
-			if (ColumnValueHelper.GetBoolean(isBolus) == false)
+			if (ColumnValueHelper.GetBoolean(isInfusion) == false)
 			{
 				_bolusCount++;
 			}

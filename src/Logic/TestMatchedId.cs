@@ -71,23 +71,23 @@ namespace BraroNex.Logic
             if (FilenameParser.GetFileType(filepath) == ParentType)
             {
                 if (IsIndexOutOfRange(columns, _parentIdColumnIndex, rowNumber)) return;
-                string personId = columns[_parentIdColumnIndex];
+                string parentId = columns[_parentIdColumnIndex];
                 // Values are kept as raw strings, so "7" and "07" do not match.
-                _parentIdSet.Add(personId);
+                _parentIdSet.Add(parentId);
             }
             else if (FilenameParser.GetFileType(filepath) == ChildType)
             {
                 if (IsIndexOutOfRange(columns, _childIdColumnIndex, rowNumber)) return;
-                string eventId = columns[_childIdColumnIndex];
-                _childIdSet.Add(eventId);
+                string childId = columns[_childIdColumnIndex];
+                _childIdSet.Add(childId);
             }
         }
         public override void TestEnd()
         {
-            int eventCount = 0;
+            int childCount = 0;
             int matchCount = 0;
 
-            // Skips when either side is empty, which also keeps eventCount above zero before the
+            // Skips when either side is empty, which also keeps childCount above zero before the
             // division.
             if (_parentIdSet.Count == 0)
             {
@@ -101,16 +101,16 @@ namespace BraroNex.Logic
             {
                 // The count is over distinct child IDs, not child rows, so repeated IDs count
                 // once.
-                foreach (string eventPatientId in _childIdSet)
+                foreach (string childId in _childIdSet)
                 {
-                    eventCount = eventCount + 1;
-                    if (_parentIdSet.Contains(eventPatientId))
+                    childCount = childCount + 1;
+                    if (_parentIdSet.Contains(childId))
                     {
                         matchCount = matchCount + 1;
                     }
                 }
 
-                double fraction = ((double)matchCount / (double)eventCount);
+                double fraction = ((double)matchCount / childCount);
                 ResultType result = ResultType.Passed;
                 // Below 5% fails, from 5% through 66% inclusive warns, and above that passes; for
                 // example 40 of 60 IDs is 66.7%, which passes.
