@@ -8,7 +8,7 @@ namespace BraroNex.Logic
 	/// </summary>
 	public class ObsDetailsMetadataTest : TestMetadata
 	{
-		public override string Name { get { return ("PeriopObservationDetails file matches column specification"); } }
+		public override string Name { get { return "PeriopObservationDetails file matches column specification"; } }
 
 		public override TestCategory Category
 		{

@@ -7,7 +7,7 @@ namespace BraroNex.Logic
 	{
 		public override string Name
 		{
-			get { return ("Obs Detail ID is unique"); }
+			get { return "Obs Detail ID is unique"; }
 		}
 
 		public override TestCategory Category

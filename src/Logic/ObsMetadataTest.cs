@@ -5,7 +5,7 @@ namespace BraroNex.Logic
 	/// </summary>
 	public class ObsMetadataTest : TestMetadata
 	{
-		public override string Name { get { return ("PeriopObservations file matches column specification"); } }
+		public override string Name { get { return "PeriopObservations file matches column specification"; } }
 
 		public override TestCategory Category
 		{

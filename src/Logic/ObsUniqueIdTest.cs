@@ -7,7 +7,7 @@ namespace BraroNex.Logic
 	{
 		public override string Name
 		{
-			get { return ("Obs ID is unique"); }
+			get { return "Obs ID is unique"; }
 		}
 
 		public override TestCategory Category

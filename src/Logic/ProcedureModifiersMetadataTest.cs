@@ -5,7 +5,7 @@ namespace BraroNex.Logic
 	/// </summary>
 	public class ProcedureModifiersMetadataTest : TestMetadata
 	{
-		public override string Name { get { return ("ProcedureModifiers file matches column specification"); } }
+		public override string Name { get { return "ProcedureModifiers file matches column specification"; } }
 
 		public override TestCategory Category
 		{

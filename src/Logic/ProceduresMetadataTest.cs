@@ -5,7 +5,7 @@ namespace BraroNex.Logic
 	/// </summary>
 	public class ProceduresMetadataTest : TestMetadata
 	{
-		public override string Name { get { return ("Procedures file matches column specification"); } }
+		public override string Name { get { return "Procedures file matches column specification"; } }
 
 		public override TestCategory Category
 		{

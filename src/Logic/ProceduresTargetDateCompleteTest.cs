@@ -15,7 +15,7 @@ namespace BraroNex.Logic
 
 		public override string Name
 		{
-			get { return ("Procedures target dates are complete"); }
+			get { return "Procedures target dates are complete"; }
 		}
 
 		public override TestCategory Category

@@ -5,7 +5,7 @@ namespace BraroNex.Logic
 	/// </summary>
 	public class StaffTrackingMetadataTest : TestMetadata
 	{
-		public override string Name { get { return ("StaffTracking file matches column specification"); } }
+		public override string Name { get { return "StaffTracking file matches column specification"; } }
 
 		public override TestCategory Category
 		{

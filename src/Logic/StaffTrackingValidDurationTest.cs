@@ -14,12 +14,12 @@ namespace BraroNex.Logic
 
 		public override string Name
 		{
-			get { return ("Sign in time comes before sign out time"); }
+			get { return "Sign in time comes before sign out time"; }
 		}
 
 		public override string Description
 		{
-			get { return ("Checks whether a provider's sign in and out times are in the correct order."); }
+			get { return "Checks whether a provider's sign in and out times are in the correct order."; }
 		}
 
 		public override TestCategory Category
