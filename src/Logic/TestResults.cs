@@ -23,7 +23,7 @@ namespace BraroNex.Logic
         private List<DisplayResult> _displayedResults;
         public List<DisplayResult> DisplayedResults { get => _displayedResults; set { _displayedResults = value; RaisePropertyChanged(); } }
 
-        //starts empty so the object can be reused itf desired
+        //starts empty so the object can be reused if desired
         public TestResults()
         {
             Details = new List<ResultDetail>();

@@ -11,7 +11,7 @@ namespace BraroNex.Logic
     {
         //result track of the unique values (mainly nulls) seen by target date
         private Dictionary<DateTime, HashSet<string>> _targetDateCount;
-        //array of the indexes from the spec format dictated by CountColums for use during row checks
+        //array of the indexes from the spec format dictated by CountColumns for use during row checks
         private int[] _countColumnIndexes;
 
         //which columns indicate that a specific target date is in use

@@ -166,8 +166,7 @@ namespace BraroNex.View
 
         private void Bg_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            string filename = (string)e.UserState;
-            CurrentFileRunning = filename;
+            CurrentFileRunning = (string)e.UserState;
         }
 
         private void Bg_DoWork(object sender, DoWorkEventArgs e)
@@ -324,8 +323,8 @@ namespace BraroNex.View
             }
             else
                 HaveTestsRun = true;
-            }
-        
+        }
+
         public void ExportResults(string filepath)
         {
             using (FileStream fs = new FileStream(filepath, FileMode.Create))
