@@ -67,14 +67,14 @@ namespace BraroNex.Logic
             // An unparseable value leaves dtResult as DateTime.MinValue, so the row is reported as
             // a mismatch unless the target date also failed to parse. Read as US dates, like the
             // target date.
-            DateTime.TryParse(testResult, System.Globalization.CultureInfo.CreateSpecificCulture("en-US"), System.Globalization.DateTimeStyles.None, out DateTime dtResult);
+            var cultureUs = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
+            DateTime.TryParse(testResult, cultureUs, System.Globalization.DateTimeStyles.None, out DateTime dtResult);
 
             //finds the target date string (in mm/dd/yyyy) from the first (target date) column and converts to dt
             DateTime testDate;
             if (_currentlyMultidateFile)
             {
                 var stringValue = columns[0];
-                var cultureUs = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");                
                 DateTime.TryParseExact(stringValue, "MM/dd/yyyy", cultureUs, System.Globalization.DateTimeStyles.None, out testDate);
             }              
             else
